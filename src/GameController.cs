@@ -114,6 +114,7 @@ public class GameController : MonoBehaviour {
 	void Start (){
 		Time.timeScale = 0f;
 		StartCoroutine("CounterStart");
+		if (PlayerPrefs.GetInt ("firstGame") == 0) StartCoroutine("firstGameRoutine");
 		MyUnitySingleton.Instance.GetComponent<AudioSource>().volume=0;
 		count_S=1;
 		timeUp_Img.SetActive(false);

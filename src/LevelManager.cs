@@ -222,6 +222,7 @@ public class LevelManager : MonoBehaviour
             PlayerPrefs.SetInt("lev", PlayingLevelNumber);
             ButtonSound.Instance.GetComponent<AudioSource>().Play();
             InterstualAdForLevel.instance.ShowInterstitial(0);
+            LoadMissionPanel();
             #endregion
         }
     }
