@@ -124,6 +124,7 @@ namespace UnityEngine
             foreach (GameObject g in objects.ToArray()) DestroyNow(g);
             coroutines.Clear(); invokes.Clear(); destroys.Clear();
             Time.timeScale = 1;
+            Input.down.Clear();
             Input.acceleration = new Vector3();
             Input.horizontal = 0;
             Application.quit = false;
