@@ -175,25 +175,22 @@ namespace UnityEngine
             foreach (Transform child in g.transform.children.ToArray()) Enable(child.gameObject);
         }
 
-        internal static void Wake(GameObject g)
-        {
-            if (!building && !g.asset) WakeSelf(g);
-        }
-
         static void WakeSelf(GameObject g)
         {
             foreach (Component c in g.components.ToArray())
-            {
-                if (!(c is MonoBehaviour m) || m.destroyed) continue;
-                if (!m.awoken) { m.awoken = true; Send(m, "Awake"); }
-                if (m.enabled && !m.destroyed) Send(m, "OnEnable");
-            }
+                if (c is MonoBehaviour m) Wake(m);
+        }
+
+        // Awake once, then OnEnable, for a script on an object that is active.
+        internal static void Wake(MonoBehaviour m)
+        {
+            if (m.destroyed) return;
+            if (!m.awoken) { m.awoken = true; Send(m, "Awake"); }
+            if (m.enabled && !m.destroyed) Send(m, "OnEnable");
         }
 
         internal static GameObject Copy(GameObject original, Vector3 position, Quaternion rotation, Transform parent)
         {
-            bool wasBuilding = building;
-            building = true;
             GameObject g = new GameObject(parent == null ? original.name + "(Clone)" : original.name);
             g.tag = original.tag;
             g.active = original.active;
@@ -209,7 +206,6 @@ namespace UnityEngine
             g.transform.parent = parent;
             foreach (Transform child in original.transform.children)
                 Copy(child.gameObject, child.position, child.rotation, g.transform);
-            building = wasBuilding;
             if (parent == null) Enable(g);
             return g;
         }

@@ -90,7 +90,7 @@ namespace UnityEngine
                 transform = t;
             }
             Bind(c);
-            if (!Engine.building && activeInHierarchy) Engine.Wake(this);
+            if (!Engine.building && !asset && activeInHierarchy && c is MonoBehaviour m) Engine.Wake(m);
             return c;
         }
 

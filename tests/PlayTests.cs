@@ -351,11 +351,7 @@ public class PlayTests
         Assert.True(Shown("boosterPanel"));
         Host.Click("boosterOk");
         Assert.False(Shown("boosterPanel"));
-        Host.Click("play");
-        Host.Click("selectCar");
-        Host.Click("level12");
-        Host.Click("ok");
-        Host.Wait(2.5f);
+        Drive(12);
         Host.Hit("redPoint", "finish");
         Assert.False(Shown("carSalePanel"));
         Host.Click("menu");
