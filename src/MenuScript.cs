@@ -248,6 +248,7 @@ public class MenuScript : MonoBehaviour
                     Color color = PlayercarslockImage[0].transform.parent.gameObject.GetComponent<Image>().color;
                     color.a = 1f;
                     PlayercarslockImage[0].transform.parent.gameObject.GetComponent<Image>().color = color;
+                    scores[2].text = scores[4].text = PlayerPrefs.GetInt("totalDollar").ToString();
                 }
                 else
                 {
@@ -274,6 +275,7 @@ public class MenuScript : MonoBehaviour
                     Color color = PlayercarslockImage[1].transform.parent.gameObject.GetComponent<Image>().color;
                     color.a = 1f;
                     PlayercarslockImage[1].transform.parent.gameObject.GetComponent<Image>().color = color;
+                    scores[2].text = scores[4].text = PlayerPrefs.GetInt("totalDollar").ToString();
                 }
                 else
                 {
@@ -297,6 +299,7 @@ public class MenuScript : MonoBehaviour
                     Color color = PlayercarslockImage[2].transform.parent.gameObject.GetComponent<Image>().color;
                     color.a = 1f;
                     PlayercarslockImage[2].transform.parent.gameObject.GetComponent<Image>().color = color;
+                    scores[2].text = scores[4].text = PlayerPrefs.GetInt("totalDollar").ToString();
                 }
                 else
                 {

@@ -127,6 +127,7 @@ public class MenuTests
         Assert.Equal(1, PlayerPrefs.GetInt("car1"));
         Assert.False(Shown("lock1") || Shown("price1"));
         Assert.Equal(1f, Get<Image>("carRed").color.a);
+        Assert.Equal(new[] { "29999", "29999" }, new[] { Text("dollars"), Text("carDollars") });
 
         Host.Page(2);
         Host.Click("selectCar");
