@@ -66,7 +66,8 @@ public static class Host
         foreach (string s in after.Except(before)) Console.WriteLine("+ " + s);
     }
 
-    // The scene's name, each active text with its object's name, each active button and toggle.
+    // The scene's name, each active text with its object's name, each active button and toggle,
+    // and what is drawn, filled, animated, muted or turned.
     public static List<string> Show()
     {
         List<string> lines = new List<string> { "scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name };
@@ -78,8 +79,30 @@ public static class Host
             if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) lines.Add(g.name + ": " + (text.text ?? "").Replace("\n", " | "));
             if (button != null) lines.Add("[" + g.name + "]" + (button.interactable ? "" : " (locked)"));
             if (toggle != null) lines.Add("[" + g.name + " " + (toggle.isOn ? "on" : "off") + "]");
+            Renderer renderer = g.GetComponent<Renderer>();
+            Image image = g.GetComponent<Image>();
+            Animator animator = g.GetComponent<Animator>();
+            AudioSource audio = g.GetComponent<AudioSource>();
+            int angle = (int)Math.Round(g.transform.rotation.angle);
+            if (renderer != null && renderer.enabled) lines.Add(g.name + Drawn(renderer));
+            if (image != null && image.enabled && image.sprite != null) lines.Add(g.name + " image " + image.sprite.name);
+            if (image != null && image.enabled && image.fillAmount < 1) lines.Add(g.name + " " + Math.Round(image.fillAmount * 100) + "%");
+            if (animator != null && animator.state != null) lines.Add(g.name + " plays " + animator.state);
+            if (audio != null && (audio.mute || audio.volume == 0)) lines.Add(g.name + (audio.mute ? " muted" : " silent"));
+            if (angle != 0) lines.Add(g.name + " turned " + angle + "°");
         }
         return lines;
+    }
+
+    // Where a renderer draws: its position, its sprite's name where it has one, its colour where it isn't white.
+    static string Drawn(Renderer renderer)
+    {
+        Vector3 p = renderer.transform.position;
+        Color c = renderer.material.color;
+        Sprite sprite = renderer is SpriteRenderer s ? s.sprite : null;
+        string colour = string.Concat(new[] { c.r, c.g, c.b, c.a }.Select(v => ((int)Math.Round(v * 255)).ToString("X2")));
+        return string.Format(CultureInfo.InvariantCulture, " ({0:0.0}, {1:0.0})", p.x, p.y)
+            + (sprite != null ? " " + sprite.name : "") + (colour == "FFFFFFFF" ? "" : " #" + colour);
     }
 
     // The active object of that name.

@@ -56,6 +56,7 @@ static class LevelScreen
             {
                 checkpoints[k] = Prefab("checkpoint" + (k + 1), "TimeImg");
                 checkpoints[k].transform.position = new Vector3(0, -5 + 10f * (k + 1) / (count + 1), 0);
+                Add<SpriteRenderer>(checkpoints[k]);
                 Add<Animator>(checkpoints[k]);
                 Add<Collider2D>(checkpoints[k]);
             }

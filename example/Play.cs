@@ -67,12 +67,13 @@ static class Play
         for (int i = 0; i < 5; i++)
         {
             GameObject enemy = spawner.spikeArray[i] = Prefab("enemy" + (i + 1), "Enemy");
+            Add<SpriteRenderer>(enemy);
             Add<Collider2D>(enemy);
             Add<SpikeDirection>(enemy);
             DestroyOnContact contact = Add<DestroyOnContact>(enemy);
             contact.pointSound = pointSound;
             contact.playerExplosion = explosion;
-            if (i == 1) { Add<Renderer>(enemy); Add<CarColorChange>(enemy); }
+            if (i == 1) Add<CarColorChange>(enemy);
         }
         GameObject remover = Obj("bottomRemover");
         remover.transform.position = new Vector3(0, -10, 0);
@@ -82,10 +83,12 @@ static class Play
         // The track: the red marker climbs towards the finish; the level's checkpoints are copied in.
         GameObject redPoint = Obj("redPoint");
         redPoint.transform.position = new Vector3(0, -5, 0);
+        Add<SpriteRenderer>(redPoint);
         Add<Collider2D>(redPoint);
         Add<RedPoint>(redPoint);
         GameObject finish = Obj("finish", null, true, "Finish");
         finish.transform.position = new Vector3(0, 5, 0);
+        Add<SpriteRenderer>(finish);
         Add<Collider2D>(finish);
 
         // The heads-up display.

@@ -41,6 +41,8 @@ namespace UnityEngine
     public struct Quaternion
     {
         internal float z;
+        // HOST: the rotation about z, in degrees.
+        public float angle { get { return z; } }
         public static Quaternion identity { get { return new Quaternion(); } }
         public static Quaternion Euler(float x, float y, float z) { return new Quaternion { z = z }; }
 
