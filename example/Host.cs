@@ -76,7 +76,7 @@ public static class Host
             Text text = g.GetComponent<Text>();
             Button button = g.GetComponent<Button>();
             Toggle toggle = g.GetComponent<Toggle>();
-            if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) lines.Add(g.name + ": " + (text.text ?? "").Replace("\n", " | "));
+            if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) lines.Add(g.name + ": " + text.text.Replace("\n", " | "));
             if (button != null) lines.Add("[" + g.name + "]" + (button.interactable ? "" : " (locked)"));
             if (toggle != null) lines.Add("[" + g.name + " " + (toggle.isOn ? "on" : "off") + "]");
             Renderer renderer = g.GetComponent<Renderer>();

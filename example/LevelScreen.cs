@@ -11,25 +11,25 @@ static class LevelScreen
 {
     public static void Build()
     {
-        LevelManager manager = Add<LevelManager>(Obj("levelManager"));
-        Add<InterstualAdForLevel>(Obj("interstualAdForLevel"));
-        levelSceenController controller = Add<levelSceenController>(Obj("levelSceenController"));
+        LevelManager manager = Obj("levelManager").AddComponent<LevelManager>();
+        Obj("interstualAdForLevel").AddComponent<InterstualAdForLevel>();
+        levelSceenController controller = Obj("levelSceenController").AddComponent<levelSceenController>();
         GameObject canvas = Obj("canvas");
         Btn("back", canvas, controller.menu);
 
         manager.currentLevel_Img = new Sprite { name = "currentLevel" };
         manager.levelList = Levels();
-        manager.MainPanel = Add<ScrollRect>(Obj("scrollView", canvas));
+        manager.MainPanel = Obj("scrollView", canvas).AddComponent<ScrollRect>();
         GameObject content = Obj("content", manager.MainPanel.gameObject);
-        manager.contentPanel = Add<RectTransform>(content);
+        manager.contentPanel = content.AddComponent<RectTransform>();
         manager.levelButton = new GameObject[50];
         for (int i = 0; i < 50; i++)
         {
             GameObject button = Obj("level" + (i + 1), content, true, "LevelButton");
-            Add<RectTransform>(button).position = new Vector3(200 * (i % 5), -200 * (i / 5), 0);
-            Add<Button>(button);
-            Add<Image>(button);
-            Add<LevelButton>(button).LevelText = Txt("level" + (i + 1) + "Number", button);
+            button.AddComponent<RectTransform>().position = new Vector3(200 * (i % 5), -200 * (i / 5), 0);
+            button.AddComponent<Button>();
+            button.AddComponent<Image>();
+            button.AddComponent<LevelButton>().LevelText = Txt("level" + (i + 1) + "Number", button);
             manager.levelButton[i] = button;
         }
 
@@ -56,9 +56,9 @@ static class LevelScreen
             {
                 checkpoints[k] = Prefab("checkpoint" + (k + 1), "TimeImg");
                 checkpoints[k].transform.position = new Vector3(0, -5 + 10f * (k + 1) / (count + 1), 0);
-                Add<SpriteRenderer>(checkpoints[k]);
-                Add<Animator>(checkpoints[k]);
-                Add<Collider2D>(checkpoints[k]);
+                checkpoints[k].AddComponent<SpriteRenderer>();
+                checkpoints[k].AddComponent<Animator>();
+                checkpoints[k].AddComponent<Collider2D>();
             }
             levels.Add(new LevelManager.Level
             {
@@ -86,9 +86,9 @@ static class LevelScreen
 
     public static void BuildMission()
     {
-        missionInstruction mission = Add<missionInstruction>(Obj("missionInstruction"));
+        missionInstruction mission = Obj("missionInstruction").AddComponent<missionInstruction>();
         GameObject panel = Obj("missionPanel", Obj("canvas"));
-        Add<Animator>(panel).enabled = false;
+        panel.AddComponent<Animator>().enabled = false;
         Set(mission, "missionMainPanelenable", panel);
         Set(mission, "level_Txt", Txt("levelNumber", panel));
         Set(mission, "missionDescText", Txt("missionText", panel));

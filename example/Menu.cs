@@ -10,14 +10,14 @@ public static class Menu
 
     public static void Build()
     {
-        Add<AudioSource>(Obj("music")).gameObject.AddComponent<MyUnitySingleton>();
-        Add<AudioSource>(Obj("buttonSound")).gameObject.AddComponent<ButtonSound>();
-        Add<UnlockLevels>(Obj("unlockLevels"));
-        Add<InterstitialAdForPlay>(Obj("interstitialAdForPlay"));
+        Obj("music").AddComponent<AudioSource>().gameObject.AddComponent<MyUnitySingleton>();
+        Obj("buttonSound").AddComponent<AudioSource>().gameObject.AddComponent<ButtonSound>();
+        Obj("unlockLevels").AddComponent<UnlockLevels>();
+        Obj("interstitialAdForPlay").AddComponent<InterstitialAdForPlay>();
 
         GameObject controller = Obj("menuController");
-        Add<AudioSource>(controller);
-        MenuScript menu = Add<MenuScript>(controller);
+        controller.AddComponent<AudioSource>();
+        MenuScript menu = controller.AddComponent<MenuScript>();
         GameObject canvas = Obj("canvas");
 
         GameObject carPanel = Obj("carPanel", canvas, false);
@@ -27,7 +27,7 @@ public static class Menu
         GameObject gameTitle = Obj("gameTitle", canvas);
         GameObject achievementPanel = Obj("achievementPanel", canvas, false);
         GameObject moreGamesPanel = Obj("moreGamesPanel", canvas, false);
-        foreach (GameObject animated in new[] { settingPanel, controlsPanel, gameTitle, achievementPanel }) Add<Animator>(animated);
+        foreach (GameObject animated in new[] { settingPanel, controlsPanel, gameTitle, achievementPanel }) animated.AddComponent<Animator>();
         menu.panel_Button_controll_more = new[] { carPanel, mainPanel, settingPanel, controlsPanel, gameTitle, achievementPanel, moreGamesPanel };
 
         Txt("title", gameTitle, "Racing");
@@ -36,8 +36,8 @@ public static class Menu
         menu.MoreGame = Btn("moreGames", mainPanel, menu.MoreGameList);
         menu.settingToggle = Tgl("settings", canvas, menu.setttingControll);
         menu.achievementToggle = Tgl("achievements", canvas, menu.AchievementToggle);
-        Add<Animator>(menu.settingToggle.gameObject);
-        Add<Animator>(menu.achievementToggle.gameObject);
+        menu.settingToggle.gameObject.AddComponent<Animator>();
+        menu.achievementToggle.gameObject.AddComponent<Animator>();
         menu.btnMute = Tgl("soundToggle", settingPanel, menu.ToggleMute);
         menu.btnMusic = Tgl("musicToggle", settingPanel, menu.ToggleMuteMusic);
         menu.toggleCarControl = Tgl("carControl", settingPanel, menu.carControlls);
@@ -49,16 +49,16 @@ public static class Menu
             Txt("gold", mainPanel), Txt("carDollars", carPanel), Txt("carGold", carPanel) });
 
         // The car panel: a page scroller of four cars; the three to buy are faded, with a lock and a price.
-        carTitleAndspeed title = Add<carTitleAndspeed>(carPanel);
+        carTitleAndspeed title = carPanel.AddComponent<carTitleAndspeed>();
         Set(title, "txtcarTitle", Txt("carTitle", carPanel, "White"));
         Set(title, "txtCarSPeed", Txt("carSpeed", carPanel, "Speed : 80"));
-        HorizontalScrollSnap carScroller = Add<HorizontalScrollSnap>(Obj("carScroller", carPanel));
+        HorizontalScrollSnap carScroller = Obj("carScroller", carPanel).AddComponent<HorizontalScrollSnap>();
         carScroller.OnSelectionPageChangedEvent.AddListener(page => title.carTitleSndSpeedChange());
         GameObject[] locks = new GameObject[3], prices = new GameObject[3];
         string[] cars = { "White", "Red", "Green", "Blue" };
         for (int i = 0; i < 4; i++)
         {
-            Image car = Add<Image>(Obj("car" + cars[i], carScroller.gameObject));
+            Image car = Obj("car" + cars[i], carScroller.gameObject).AddComponent<Image>();
             if (i == 0) continue;
             car.color = new Color(1, 1, 1, 0.5f);
             locks[i - 1] = Obj("lock" + i, car.gameObject);
@@ -66,13 +66,13 @@ public static class Menu
         }
         Set(menu, "PlayercarslockImage", locks);
         Set(menu, "txtCarsRupees", prices);
-        btnOnOff arrows = Add<btnOnOff>(carPanel);
+        btnOnOff arrows = carPanel.AddComponent<btnOnOff>();
         Set(arrows, "leftBtn", Btn("leftArrow", carPanel, arrows.leftOff, false).gameObject);
         Set(arrows, "rightBtn", Btn("rightArrow", carPanel, arrows.rightOff).gameObject);
         Btn("selectCar", carPanel, menu.UnlockCar);
 
         // The control choice: page 0 drives by itself, page 1 has an accelerator.
-        HorizontalScrollSnap controlScroller = Add<HorizontalScrollSnap>(Obj("controlScroller", controlsPanel));
+        HorizontalScrollSnap controlScroller = Obj("controlScroller", controlsPanel).AddComponent<HorizontalScrollSnap>();
         Txt("autoSpeed", controlScroller.gameObject, "Auto");
         Txt("throttle", controlScroller.gameObject, "Throttle");
         Btn("selectControl", controlsPanel, menu.ThrottleSelected);

@@ -9,35 +9,35 @@ static class Play
 {
     public static void Build()
     {
-        Add<CameraShake>(Obj("camera")).transform.position = new Vector3(0, 0, -10);
-        Add<InterstitialAdForNextLevel>(Obj("interstitialAdForNextLevel"));
-        GameController game = Add<GameController>(Obj("gameController"));
-        Timer timer = Add<Timer>(Obj("timer"));
-        ProgressBar progress = Add<ProgressBar>(Obj("progressBar"));
+        Obj("camera").AddComponent<CameraShake>().transform.position = new Vector3(0, 0, -10);
+        Obj("interstitialAdForNextLevel").AddComponent<InterstitialAdForNextLevel>();
+        GameController game = Obj("gameController").AddComponent<GameController>();
+        Timer timer = Obj("timer").AddComponent<Timer>();
+        ProgressBar progress = Obj("progressBar").AddComponent<ProgressBar>();
         GameObject canvas = Obj("canvas");
         GameObject hud = Obj("hud", canvas);
 
         // The road, its engine sound, the pedals and the speedometer.
         GameObject road = Obj("road");
-        Add<Renderer>(road);
-        scroll roadScroll = Add<scroll>(road);
-        roadScroll.carSound = timer.carSound = Add<AudioSource>(Obj("carSound"));
+        road.AddComponent<Renderer>();
+        scroll roadScroll = road.AddComponent<scroll>();
+        roadScroll.carSound = timer.carSound = Obj("carSound").AddComponent<AudioSource>();
         roadScroll.Accelerator = Obj("accelerator", hud);
-        Add<Button>(roadScroll.Accelerator);
+        roadScroll.Accelerator.AddComponent<Button>();
         Host.held["accelerator"] = new System.Action<BaseEventData>[] { roadScroll.pressed, roadScroll.notpressed };
-        Add<Button>(Obj("brake", hud));
+        Obj("brake", hud).AddComponent<Button>();
         Host.held["brake"] = new System.Action<BaseEventData>[] { roadScroll.Brackpressed, roadScroll.Bracknotpressed };
         roadScroll.speedPointer = Obj("needle", hud);
-        Set(roadScroll, "speedometer", Enumerable.Range(1, 4).Select(i => Add<Image>(Prefab("speedometer" + i)).gameObject).ToArray());
+        Set(roadScroll, "speedometer", Enumerable.Range(1, 4).Select(i => Prefab("speedometer" + i).AddComponent<Image>().gameObject).ToArray());
 
         // The player's car, its effects, and the contact objects that travel with it.
         GameObject player = Obj("player", null, true, "Player");
         player.transform.position = new Vector3(0, -4, 0);
-        Add<SpriteRenderer>(player);
-        Add<EdgeCollider2D>(player);
-        Add<AudioSource>(player);
-        Add<Animator>(player);
-        PlayerController car = Add<PlayerController>(player);
+        player.AddComponent<SpriteRenderer>();
+        player.AddComponent<EdgeCollider2D>();
+        player.AddComponent<AudioSource>();
+        player.AddComponent<Animator>();
+        PlayerController car = player.AddComponent<PlayerController>();
         car.Playercars = new[] { "White", "Red", "Green", "Blue" }.Select(c => new Sprite { name = "car" + c }).ToArray();
         Set(car, "sparkLeft", Obj("sparkLeft", player, false));
         Set(car, "sparkRight", Obj("sparkRight", player, false));
@@ -50,57 +50,57 @@ static class Play
         car.boosterEffect = Obj("boosterEffect", player, false);
         car.txtPopUp = Txt("popUp", player, "", false);
         GameObject trigger = Obj("overtakeTrigger", player);
-        Add<Collider2D>(trigger);
-        PointCollider points = Add<PointCollider>(trigger);
-        comboText combo = Add<comboText>(trigger);
-        Add<Collider2D>(Obj("scoreLine", player, true, "scoreLine"));
-        Add<Collider2D>(Obj("carSideLeft", player, true, "carSide"));
-        Add<Collider2D>(Obj("carSideRight", player, true, "carSide"));
+        trigger.AddComponent<Collider2D>();
+        PointCollider points = trigger.AddComponent<PointCollider>();
+        comboText combo = trigger.AddComponent<comboText>();
+        Obj("scoreLine", player, true, "scoreLine").AddComponent<Collider2D>();
+        Obj("carSideLeft", player, true, "carSide").AddComponent<Collider2D>();
+        Obj("carSideRight", player, true, "carSide").AddComponent<Collider2D>();
 
         // Traffic: five enemy cars, the second of them the flashing bonus car, and the bottom remover.
-        spikespawn spawner = Add<spikespawn>(Obj("spawner"));
+        spikespawn spawner = Obj("spawner").AddComponent<spikespawn>();
         spawner.transform.position = new Vector3(0, 8, 0);
         GameObject pointSound = Prefab("pointSound"), explosion = Prefab("explosion");
-        Add<AudioSource>(pointSound);
-        Add<AudioSource>(explosion);
+        pointSound.AddComponent<AudioSource>();
+        explosion.AddComponent<AudioSource>();
         spawner.spikeArray = new GameObject[5];
         for (int i = 0; i < 5; i++)
         {
             GameObject enemy = spawner.spikeArray[i] = Prefab("enemy" + (i + 1), "Enemy");
-            Add<SpriteRenderer>(enemy);
-            Add<Collider2D>(enemy);
-            Add<SpikeDirection>(enemy);
-            DestroyOnContact contact = Add<DestroyOnContact>(enemy);
+            enemy.AddComponent<SpriteRenderer>();
+            enemy.AddComponent<Collider2D>();
+            enemy.AddComponent<SpikeDirection>();
+            DestroyOnContact contact = enemy.AddComponent<DestroyOnContact>();
             contact.pointSound = pointSound;
             contact.playerExplosion = explosion;
-            if (i == 1) Add<CarColorChange>(enemy);
+            if (i == 1) enemy.AddComponent<CarColorChange>();
         }
         GameObject remover = Obj("bottomRemover");
         remover.transform.position = new Vector3(0, -10, 0);
-        Add<Collider2D>(remover);
-        Add<Destory>(remover);
+        remover.AddComponent<Collider2D>();
+        remover.AddComponent<Destory>();
 
         // The track: the red marker climbs towards the finish; the level's checkpoints are copied in.
         GameObject redPoint = Obj("redPoint");
         redPoint.transform.position = new Vector3(0, -5, 0);
-        Add<SpriteRenderer>(redPoint);
-        Add<Collider2D>(redPoint);
-        Add<RedPoint>(redPoint);
+        redPoint.AddComponent<SpriteRenderer>();
+        redPoint.AddComponent<Collider2D>();
+        redPoint.AddComponent<RedPoint>();
         GameObject finish = Obj("finish", null, true, "Finish");
         finish.transform.position = new Vector3(0, 5, 0);
-        Add<SpriteRenderer>(finish);
-        Add<Collider2D>(finish);
+        finish.AddComponent<SpriteRenderer>();
+        finish.AddComponent<Collider2D>();
 
         // The heads-up display.
         game.txtScore = Txt("score", hud, "0");
         game.txtTilt = Txt("tiltHint", hud);
         Text timerText = Txt("timerText", hud);
         Set(timer, "Timertxt", timerText);
-        Set(timer, "TimerAnimation", Add<Animator>(timerText.gameObject));
+        Set(timer, "TimerAnimation", timerText.gameObject.AddComponent<Animator>());
         Set(timer, "Kmtxt", Txt("km", hud, "0.00"));
-        timer.TimerSound = Add<AudioSource>(Obj("timerSound"));
+        timer.TimerSound = Obj("timerSound").AddComponent<AudioSource>();
         Text countdown = Txt("countdown", hud);
-        Add<Animator>(countdown.gameObject);
+        countdown.gameObject.AddComponent<Animator>();
         Set(game, "Count_Txt", countdown);
         Btn("pause", hud, game.PausePanel);
         GameObject remaining = Obj("overtakeOrKmPanel", hud, false);
@@ -116,27 +116,27 @@ static class Play
         progress.powerBoosterBtn = Btn("booster", hud, progress.boosterPress, false).gameObject;
         GameObject saveMePanel = Obj("saveMePanel", canvas, false);
         progress.progressBarImgs = new[] {
-            Add<Image>(Obj("boostBarLeft", car.progressBarLeft)), Add<Image>(Obj("boostBarRight", car.progressBarRight)),
-            Add<Image>(Obj("comboRingFill", progress.RoundProgressbar)), Add<Image>(Obj("saveMeCountdown", saveMePanel)),
-            Add<Image>(Obj("boosterCharge", progress.boosterProgressbar)) };
+            Obj("boostBarLeft", car.progressBarLeft).AddComponent<Image>(), Obj("boostBarRight", car.progressBarRight).AddComponent<Image>(),
+            Obj("comboRingFill", progress.RoundProgressbar).AddComponent<Image>(), Obj("saveMeCountdown", saveMePanel).AddComponent<Image>(),
+            Obj("boosterCharge", progress.boosterProgressbar).AddComponent<Image>() };
         progress.progressBarImgs[2].fillAmount = 0;
         progress.progressBarImgs[4].fillAmount = 0;
 
         // Pause panel, with the in-game settings.
         GameObject pausePanel = Obj("pausePanel", canvas);
-        game.PausePanelAnim = Add<Animator>(pausePanel);
+        game.PausePanelAnim = pausePanel.AddComponent<Animator>();
         game.playbtn = Btn("resume", pausePanel, game.ResumeGame, false).gameObject;
         Btn("pauseMenu", pausePanel, game.menu);
         Btn("pauseRestart", pausePanel, game.RestartGame);
         Btn("pauseLevels", pausePanel, game.levelScreen);
         GameObject settings = Btn("settings", pausePanel, game.Setting_Btn_Anim).gameObject;
-        Add<Animator>(settings);
+        settings.AddComponent<Animator>();
         Set(game, "setting_Btn", settings);
         game.btnMute = Tgl("soundToggle", pausePanel, game.ToggleMute);
         game.btnMusic = Tgl("musicToggle", pausePanel, game.ToggleMuteMusic);
         foreach (Toggle toggle in new[] { game.btnMute, game.btnMusic })
         {
-            Add<Animator>(toggle.gameObject);
+            toggle.gameObject.AddComponent<Animator>();
             toggle.gameObject.SetActive(false);
         }
         Set(game, "mute_Btn", game.btnMute.gameObject);
@@ -144,13 +144,13 @@ static class Play
 
         // Save-me panel: spend gold coins for more time, or give up.
         Text saveInstruction = Txt("saveInstruction", saveMePanel, "Time up! Save me with gold coins?");
-        game.saveInstruction = Add<Animator>(saveInstruction.gameObject);
+        game.saveInstruction = saveInstruction.gameObject.AddComponent<Animator>();
         game.saveMePanel = saveMePanel;
         Btn("saveMe", saveMePanel, game.saveMe);
         Btn("giveUp", saveMePanel, game.nogoldCoinGameover);
         GameObject goldSlider = Obj("goldSlider", saveMePanel, false);
         Set(game, "slider_GoldCoin", goldSlider);
-        Set(game, "goldCoinSLider", Add<Slider>(goldSlider));
+        Set(game, "goldCoinSLider", goldSlider.AddComponent<Slider>());
         Btn("plus", goldSlider, game.proIncrement);
         Btn("minus", goldSlider, game.proDecrement);
         Set(game, "goldProgressVal", Txt("goldCoins", goldSlider, "0"));
@@ -160,8 +160,8 @@ static class Play
         // Level-complete panel, for a cleared level and for a time-up alike.
         GameObject complete = Obj("levelCompletePanel", canvas, false);
         timer.levelCompletePanel = complete;
-        Set(game, "timeUp_Img", Add<Image>(Obj("timeUp", complete)).gameObject);
-        Set(game, "missionComplete_Img", Add<Image>(Obj("missionComplete", complete)).gameObject);
+        Set(game, "timeUp_Img", Obj("timeUp", complete).AddComponent<Image>().gameObject);
+        Set(game, "missionComplete_Img", Obj("missionComplete", complete).AddComponent<Image>().gameObject);
         Set(game, "levelComplete_TxtScore", Txt("completeScore", complete));
         Set(game, "level_No", Txt("completeLevel", complete));
         Set(game, "msnDollartxt", Txt("missionDollars", complete));
@@ -180,7 +180,7 @@ static class Play
 
         GameObject carSale = Obj("carSalePanel", canvas, false);
         Set(game, "buyCarPanel", carSale);
-        Set(game, "sell_Cars", Add<Image>(Obj("carSaleImage", carSale)));
+        Set(game, "sell_Cars", Obj("carSaleImage", carSale).AddComponent<Image>());
         Set(game, "car_Sell", new[] { "Red", "Green", "Blue" }.Select(c => new Sprite { name = "sale" + c }).ToArray());
         Txt("carSaleText", carSale, "A faster car is waiting in the menu");
         Btn("carSaleOk", carSale, game.car_sell_OkBtn);
