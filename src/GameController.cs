@@ -185,9 +185,9 @@ public class GameController : MonoBehaviour {
 		}
 		
 		
-		// EscBool is set on entry and each branch clears it, except the pause branch, where
-		// PausePanel clears it itself. Open overlays are closed before pause is considered, in
-		// this order.
+		// EscBool is set on entry and each branch clears it, the pause branch too, since PausePanel
+		// does nothing while the countdown shows. Open overlays are closed before pause is
+		// considered, in this order.
 		if(Input.GetKeyDown(KeyCode.Escape)&&EscBool==false){
 			EscBool=true;
 			if(firstTime_Inst_Panel.activeSelf){
@@ -209,6 +209,7 @@ public class GameController : MonoBehaviour {
 			}else if(pauseFlag==false){
 				PausePanel();
 				Time.timeScale=0f;
+				EscBool=false;
 			}else if(pauseFlag==true){
 				ResumeGame();
 				if(music_Btn.activeSelf==true){
@@ -293,6 +294,7 @@ public class GameController : MonoBehaviour {
 		StartCoroutine("CounterStart");
 		pauseFlag=false;
 		EscBool=false;
+		Timer.instance.TimerSound.volume = 1;
 		if(PlayerPrefs.GetInt("isMuted")!=1){
 			ButtonSound.Instance.GetComponent<AudioSource>().Play();
 			
@@ -527,6 +529,7 @@ public class GameController : MonoBehaviour {
 	/// </summary>
 	public void levelComplete () {
 		StartCoroutine(GameOverWait());
+		Timer.instance.TimerSound.Stop();
 		
 		levelComplete_TxtScore.text = score.ToString();
 		

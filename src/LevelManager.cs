@@ -95,6 +95,7 @@ public class LevelManager : MonoBehaviour
 
     void MakeSingleton()
     {
+        if (instance != null) Destroy(instance.gameObject);
         instance = this;
         DontDestroyOnLoad(gameObject);
     }

@@ -164,8 +164,8 @@ public class ProgressBar : MonoBehaviour {
                     powerBoosterBtn.SetActive(true);
                 }
             }
-            // Waits about one frame per step, which keeps the rate per second right.
-            yield return new WaitForSeconds(Time.deltaTime);
+            // Waits one frame per step, which keeps the rate per second right.
+            yield return null;
         }
     }
     /// <summary>
@@ -184,7 +184,7 @@ public class ProgressBar : MonoBehaviour {
                 // boosterOff stops this coroutine by name, so the loop ends here.
                 boosterOff();
             }
-            yield return new WaitForSeconds(Time.deltaTime);
+            yield return null;
         }
 
     }

@@ -14,6 +14,7 @@ public class UnlockLevels : MonoBehaviour {
 
     void MakeSingleton()
     {
+        if (instance != null) Destroy(instance.gameObject);
         instance = this;
         DontDestroyOnLoad(gameObject);
     }

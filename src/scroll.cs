@@ -264,6 +264,7 @@ public class scroll : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("throttle") == 0)
         {
+            StopCoroutine("AutoSpeed");
             StartCoroutine("AutoSpeed");
             // Spawning comes back 3 seconds after the brake is released.
             StartCoroutine("waitostartspike");

@@ -370,6 +370,7 @@ public class PlayTests
         Host.Click("resume");
         Assert.Equal("UpPausePanelAnim", Get<Animator>("pausePanel").state);
         Assert.True(Shown("countdown"));
+        Host.Key("escape");
         Host.Wait(2.5f);
         Assert.Equal(1, Time.timeScale);
         Host.Key("escape");
