@@ -12,8 +12,8 @@ public class SpikeDirection : MonoBehaviour {
     public float spikeGreaterSpeed;
     public float spikeSpeed;
     public static SpikeDirection instance;
-    float a;
-    float c;
+    float push;
+    float pull;
 	void Start () {// setting theb assests according to t he screen on start thye start up screen
 		// setting the particular screen from the start point
 		if (instance == null)
@@ -57,7 +57,7 @@ public class SpikeDirection : MonoBehaviour {
 	void Update () {
             if (scroll.instance.spikedirectionstatus)
             {
-                c = 0;
+                pull = 0;
                
                     if (scroll.instance.Scrollingspeed<=0)
                     {
@@ -69,21 +69,21 @@ public class SpikeDirection : MonoBehaviour {
                         {
                             // Grows with the speed lost since release; braking (value 1) pushes
                             // 7.5 times harder than coasting.
-                            a += 2 * Time.deltaTime * (scroll.instance.scrollspeedStorage - scroll.instance.Scrollingspeed);
+                            push += 2 * Time.deltaTime * (scroll.instance.scrollspeedStorage - scroll.instance.Scrollingspeed);
                         }
                         else
                         {
-                            a += 15 * Time.deltaTime * (scroll.instance.scrollspeedStorage - scroll.instance.Scrollingspeed);
+                            push += 15 * Time.deltaTime * (scroll.instance.scrollspeedStorage - scroll.instance.Scrollingspeed);
                         }
                     }
-                    spikeSpeed += a;
+                    spikeSpeed += push;
             }
             else
             {
                 // Accelerating clears the push and adds a growing pull downward each frame.
-                a = 0;
-                c += .05f * Time.deltaTime;
-                spikeSpeed -= c;
+                push = 0;
+                pull += .05f * Time.deltaTime;
+                spikeSpeed -= pull;
             }
 
         if (ProgressBar.instance.isPowerBooster)

@@ -94,7 +94,7 @@ public class Timer : MonoBehaviour {
                     Timertxt.text = time.ToString("F1");
                 // Switches the look when time crosses about ten seconds; the flags make each
                 // switch happen only once.
-                call();
+                checkTenSeconds();
                 
             }
             else//if the time overs , the this function is called .
@@ -104,7 +104,7 @@ public class Timer : MonoBehaviour {
         }
     }
 
-    public void call()
+    public void checkTenSeconds()
     {
         // 9.9 and not 10, because the text shows one decimal place.
         if (time <= 9.9f)// when the timer reaches less than Ten Seconds this conditiond will be true .
