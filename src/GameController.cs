@@ -443,7 +443,7 @@ public class GameController : MonoBehaviour {
 		}else	if(totalGoldCoin>0){
 			saveInstruction.gameObject.SetActive(false);
 			ProgressBar.instance.progressBarImgs[3].gameObject.SetActive(false);
-			goldCoinSLider.maxValue=(float)totalGoldCoin;
+			goldCoinSLider.maxValue=totalGoldCoin;
 			slider_GoldCoin.SetActive(true);
 		}else{
 			saveInstruction.gameObject.SetActive(false);
@@ -638,10 +638,8 @@ public class GameController : MonoBehaviour {
 		
 		// The total score grows by this run's score every time this runs, so calling it twice in
 		// one run counts the score twice.
-		int tempScore = totalScore + score;
-		
 		PlayerPrefs.SetInt ("lastScore", score);
-		PlayerPrefs.SetInt ("totalScore", tempScore);
+		PlayerPrefs.SetInt ("totalScore", totalScore + score);
 		PlayerPrefs.SetInt ("firstGame", 1);
 		if (score > highScore) {
 			highScore = score;

@@ -85,7 +85,7 @@ public class LevelManager : MonoBehaviour
     /// <summary>
     /// Read by UnlockLevels and missionInstruction; stays 0 until a level passes the car check.
     /// </summary>
-    public int LoadedLevelNumber = new int();
+    public int LoadedLevelNumber;
 
     void Start()
     {
